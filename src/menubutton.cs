@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class menubutton : MonoBehaviour {
+	
+	private mainMenu menuMaster;
+	
+	public Texture2D[] states;
+	public int type;
+	
+	// Use this for initialization
+	void Start () {
+		menuMaster = transform.parent.gameObject.GetComponent("mainMenu") as mainMenu;
+		if (states.Length > 0) renderer.material.mainTexture = states[0];
+	}
+	
+	void hover(){
+		if (states.Length > 0){
+			// Texture array holds normal, hover and pressed frames; with 3 entries hover is index
+			// 1 and pressed the last.
+			int hoverFrame = states.Length / 2;
+			renderer.material.mainTexture = states[hoverFrame];
+		}
+		menuMaster.MoveCursor(type);
+	}
+	
+	void OnMouseEnter(){
+		hover();
+	}
+
+	void OnMouseExit(){
+		if (states.Length > 0) renderer.material.mainTexture = states[0];
+	}
+
+	void OnMouseDown(){
+		if (states.Length > 0) renderer.material.mainTexture = states[states.Length - 1];
+	}
+	
+	void OnMouseUp(){
+		// The action runs before hover, so hover then moves the cursor back to this button's type.
+		menuMaster.Action(type);
+		hover();
+	}
+}
