@@ -42,7 +42,7 @@ public class Shape : MonoBehaviour {
 		}
 	}
 	
-	public void Remove(){
+	public virtual void Remove(){
 		masterObject.RemoveObject(this);
 		transform.parent = myPool.transform;
 		transform.position = myPool.transform.position;

@@ -14,7 +14,7 @@ public class honecomb : coin {
 		}
 	}
 	
-	new public void Remove(){
+	override public void Remove(){
 		transform.parent = null;
 		Destroy(gameObject);
 	}
