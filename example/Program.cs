@@ -76,7 +76,7 @@ public static class Program {
 		GameObject character = Make("character", game);
 		character.tag = "pelaaja";
 		character.transform.localScale = new Vector3(2, 2, 2);
-		character.AddComponent<Rigidbody>();
+		character.AddComponent<Rigidbody>().mass = 2;
 		hahmo1 bear = character.AddComponent<hahmo1>();
 		bear.firstJumpAudio = Clip("jump");
 		bear.secondJumpAudio = Clip("doubleJump");
