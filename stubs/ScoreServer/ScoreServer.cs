@@ -47,7 +47,7 @@ public class ScoreServer : IDisposable {
 				string request = reader.ReadLine();
 				if (request == null) continue;
 				string target = request.Split(' ')[1];
-				while (reader.ReadLine() != "") { }
+				while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 				string answer = Answer(new Uri(new Uri("http://127.0.0.1/"), target));
 				byte[] body = Encoding.UTF8.GetBytes(answer ?? "Not found");
 				stream.Write(Encoding.ASCII.GetBytes((answer == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") +
@@ -67,7 +67,7 @@ public class ScoreServer : IDisposable {
 			string name = query.GetValueOrDefault("name"), score = query.GetValueOrDefault("score");
 			int points;
 			if (query.GetValueOrDefault("hash") != Md5Sum(name + score + secretKey) || !int.TryParse(score, out points)) {
-				return "Error: wrong hash";
+				return "Error: wrong hash or score";
 			}
 			lock (scores) scores.Add(new KeyValuePair<string, int>(name, points));
 			return "Score saved";
