@@ -221,33 +221,29 @@ public class GameTests {
 	
 	[Fact]
 	public void LastHealthLostEndsGameAndShowsScoreInMenu() {
-		GameManager manager = Play.Menu();
-		Program.Command("press return");
-		Play.Run(100);
+		master game = Play.Game();
+		Play.Run(95);
 		Play.Touch(Play.Pooled("CoinPool", "coin"));
-		Play.Lose(manager.gameMaster);
-		Assert.False(manager.gameMaster.gameOn);
+		Play.Lose(game);
+		Assert.False(game.gameOn);
 		Assert.Null(GameObject.Find("character"));
 		Assert.NotNull(GameObject.Find("dead"));
 		Assert.Null(GameObject.Find("intro"));
 		Assert.Equal("1", Play.Text("ScoreText"));
 		Assert.True(GameObject.Find("menuMusicPlayer").audio.isPlaying);
 		Assert.False(GameObject.Find("gameMusicPlayer").audio.isPlaying);
-		Assert.Equal(20, manager.gameMaster.coinPool.transform.childCount);
+		Assert.Equal(20, game.coinPool.transform.childCount);
 		Play.Run(130);
 		Assert.Equal(0, GameObject.Find("ActiveObjects").transform.childCount);
 	}
 	
 	[Fact]
 	public void PlayingAgainFlushesPoolsAndStartsFresh() {
-		GameManager manager = Play.Menu();
-		Program.Command("press return");
-		Play.Run(5);
+		master game = Play.Game();
 		Play.Touch(Play.Pooled("CoinPool", "coin"));
-		manager.gameMaster.SpeedUp(2);
-		Play.Lose(manager.gameMaster);
+		game.SpeedUp(2);
+		Play.Lose(game);
 		Program.Command("press return");
-		master game = manager.gameMaster;
 		Assert.True(game.gameOn);
 		Assert.Equal(3, game.health);
 		Assert.Equal(1, game.speed);
