@@ -36,8 +36,8 @@ public class menubutton : MonoBehaviour {
 	}
 	
 	void OnMouseUp(){
-		// The action runs before hover, so hover then moves the cursor back to this button's type.
+		// Back to the hover frame; the cursor stays where the action put it.
 		menuMaster.Action(type);
-		hover();
+		if (states.Length > 0) renderer.material.mainTexture = states[states.Length / 2];
 	}
 }

@@ -60,6 +60,11 @@ public class GameTests {
 		Assert.Equal(0, manager.menuMaster.activeSelection);
 		Assert.Equal(30, manager.menuMaster.cursor.targetX);
 		Assert.Equal("hover", GameObject.Find("button0").renderer.material.mainTexture.name);
+		Program.Command("click button3");
+		Assert.Equal(1, manager.menuMaster.activeSelection);
+		// The scores are fetched on hover and once more by the click's action.
+		string log = Play.Log(() => { Program.Command("click button2"); Play.Run(1); });
+		Assert.Equal(2, log.Split("HS Error").Length - 1);
 		Program.Command("click button1");
 		Assert.True(manager.gameMaster.gameObject.active);
 	}
