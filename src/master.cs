@@ -221,6 +221,7 @@ public class master : MonoBehaviour {
 		
 		shapeTime = Time.time + 1f;
 		coinTime = Time.time + 1f;
+		honeyTime = Time.time + 10f;
 		
 		gameOn = true;
 		
