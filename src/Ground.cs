@@ -10,7 +10,7 @@ public class Ground : MonoBehaviour {
 	
 	public Texture2D[] bgList;
 	
-	bool correction = false;
+	public bool correction = false;
 	public int texNum = 0;
 
 	void Start() {
