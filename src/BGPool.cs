@@ -23,7 +23,7 @@ public class BGPool : MonoBehaviour {
 			int childNum = Random.Range(0, transform.childCount);
 			GameObject childObject = transform.GetChild(childNum).gameObject;
 			childObject.transform.parent = newParent.transform;
-			childObject.gameObject.SetActiveRecursively(true);
+			childObject.SetActiveRecursively(true);
 			return childObject;
 		}else{
 			Debug.Log(gameObject.name + ": pool empty :(");

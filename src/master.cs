@@ -105,12 +105,10 @@ public class master : MonoBehaviour {
 	
 	void CreateBG(){
 		float zPos = Random.Range(15f, 20f);
-		GameObject tempObject;
 		GameObject popObject = bgPool.pop(activeObjects);
-		if(popObject){ tempObject = popObject; }
-		else{return;}
+		if(!popObject){return;}
 		
-		tempObject.transform.position = new Vector3(120, 0, zPos);
+		popObject.transform.position = new Vector3(120, 0, zPos);
 	}
 	
 	void CreateShape(){
