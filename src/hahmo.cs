@@ -54,8 +54,8 @@ public class hahmo : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision collision) {
-		GameObject ground = collision.gameObject;
-		if(ground.tag == "ground"){
+		GameObject other = collision.gameObject;
+		if(other.tag == "ground"){
 			charAnimation.PlayQueued("idle", QueueMode.PlayNow);
 			secondJump = false;
 			onGround = true;
@@ -66,8 +66,8 @@ public class hahmo : MonoBehaviour {
 	void OnCollisionStay(Collision collision) {
 		
 
-		GameObject ground = collision.gameObject;
-		if (!firstJump && ground.tag == "ground" && !keyDown){ 
+		GameObject other = collision.gameObject;
+		if (!firstJump && other.tag == "ground" && !keyDown){ 
 			firstJump = true; 
 		}
 	}

@@ -135,12 +135,12 @@ public class hahmo1 : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision collision) {
-		GameObject ground = collision.gameObject;
-		if(ground.tag == "ground" || ground.tag == "shape"){
+		GameObject other = collision.gameObject;
+		if(other.tag == "ground" || other.tag == "shape"){
 			charAnimation.PlayQueued("idle", QueueMode.PlayNow);
 			secondJump = false;
 			onGround = true;
-		}else if(ground.tag == "vihollinen" && !recovery && !greenLit){
+		}else if(other.tag == "vihollinen" && !recovery && !greenLit){
 			if(masterObject.gameManager.notMute){
 				AudioSource.PlayClipAtPoint(collisionAudio, transform.position);
 			}
@@ -152,15 +152,15 @@ public class hahmo1 : MonoBehaviour {
 	}
 	
 	void OnCollisionExit(Collision collision) {
-		GameObject ground = collision.gameObject;
-		if(ground.tag == "ground" || ground.tag == "shape"){
+		GameObject other = collision.gameObject;
+		if(other.tag == "ground" || other.tag == "shape"){
 			onGround = false;
 		}
 	}
 	
 	void OnCollisionStay(Collision collision) {
-		GameObject ground = collision.gameObject;
-		if (!onGround && ground.tag == "ground"){ 
+		GameObject other = collision.gameObject;
+		if (!onGround && other.tag == "ground"){ 
 			onGround = true;
 		}
 	}
