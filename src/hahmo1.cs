@@ -33,7 +33,7 @@ public class hahmo1 : MonoBehaviour {
 	bool recovery;
 	bool greenLit;
 	
-	float RECOVERY_TIME = 0.5f;
+	float RECOVERY_RATE = 0.5f;
 	
 	
 	
@@ -112,7 +112,7 @@ public class hahmo1 : MonoBehaviour {
 		}
 		
 		if(recovery){
-			Color colorShift = new Color(0, Time.deltaTime * RECOVERY_TIME, Time.deltaTime * RECOVERY_TIME);
+			Color colorShift = new Color(0, Time.deltaTime * RECOVERY_RATE, Time.deltaTime * RECOVERY_RATE);
 			
 			visibleMesh.renderer.material.color += colorShift;
 			
@@ -123,7 +123,7 @@ public class hahmo1 : MonoBehaviour {
 		}
 		
 		if(greenLit){
-			Color colorShift = new Color(Time.deltaTime * RECOVERY_TIME, 0, Time.deltaTime * RECOVERY_TIME);
+			Color colorShift = new Color(Time.deltaTime * RECOVERY_RATE, 0, Time.deltaTime * RECOVERY_RATE);
 			
 			visibleMesh.renderer.material.color += colorShift;
 			
